@@ -1,0 +1,8 @@
+using UnityEngine;
+using Fusion;
+using Fusion.Sockets;
+
+public class Test_BasicSpawner : MonoBehaviour
+{
+   
+}
