@@ -31,6 +31,7 @@ public class CFX_AutoDestructShuriken : MonoBehaviour
                 }
                 else
                 {
+                    Destroy(gameObject);
                     break;
                 }
             }

@@ -2,7 +2,7 @@
 /// Values count from zero in order; inserting a member shifts every later value.
 /// </summary>
 public enum TypeItems { Gold, Wood,Meat,Gandom,Zorat,Water,Iron,Stone }
-public enum Eatable { Yes, No }
+public enum TypeEatable { Eatable, No }
 public enum Panels { GameOver, FarmingItems, LoadingMining, GunGeneatorPanel }
 /// <summary>
 /// The first member equals zero, so an unset PageUI field holds it.

@@ -457,7 +457,7 @@ public class TheHunter_GunHandler : MonoBehaviour
     /// </summary>
     public void ChooseItem(GameObject weaponObject, TheHuter_ItemsType Items)
     {
-        if (Items == TheHuter_ItemsType.Guns)
+        if (Items == TheHuter_ItemsType.Gun)
         {
             // primaryGun being non-null does not mean it holds a gun, because DropGun puts Hand
             // into an emptied slot. _fillPrimaryGun is what marks a real gun.
