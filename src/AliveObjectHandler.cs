@@ -40,6 +40,7 @@ public class AliveObjectHandler : MonoBehaviour
     {
         // Resetting the fill means stopping early loses all progress.
         MiningLoading.GetComponent<Image>().fillAmount = 0;
+        Timer = DefaultTime;
         _flagActiveMining = false;
         MiningLoading.SetActive(false);
     }

@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// The player's slots: the hotbar (positions 1 to 6) and the rest, which the inventory panel shows.
+/// </summary>
+public class Inventory : MonoBehaviour
+{
+    public List<Slot> accessiableInventory = new List<Slot>();
+    public List<Slot> inventory = new List<Slot>();
+    private int lastSlotID;
+
+    public List<Slot> GetInventoryAccessiable()
+    {
+        return accessiableInventory;
+    }
+    public void AddItem(List<Slot> slots)
+    {
+        foreach (Slot slot in slots)
+        {
+            Slot own = accessiableInventory.Find(s => s.typeItems == slot.typeItems) ?? inventory.Find(s => s.typeItems == slot.typeItems);
+            if (own != null)
+            {
+                own.itemsList.AddRange(slot.itemsList);
+                continue;
+            }
+            slot.slotID = ++lastSlotID;
+            int index = 1;
+            while (accessiableInventory.Exists(s => s.accessibleInventoryIndex == index))
+            {
+                index++;
+            }
+            if (index > 6)
+            {
+                inventory.Add(slot);
+                continue;
+            }
+            slot.accessibleInventoryIndex = index;
+            slot.itemIsInaccessibleInventory = true;
+            slot.fill = true;
+            accessiableInventory.Add(slot);
+        }
+        UI_Handler.instance.accessibleInventory.LoadInventory();
+        SaveData();
+    }
+    // The eaten item is already gone from the shared Slot; an emptied slot leaves the hotbar.
+    public void RemoveAccessiableSlotItem(int index, int count, InventorySlotItemUIHandler slotUI)
+    {
+        if (accessiableInventory[index].itemsList.Count <= count)
+        {
+            accessiableInventory.RemoveAt(index);
+            slotUI.fill = false;
+        }
+    }
+    public void SaveData()
+    {
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "Inventory.json"), JsonUtility.ToJson(this));
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TheHunter_Item : MonoBehaviour
+{
+    public Texture2D itemImage;
+}
