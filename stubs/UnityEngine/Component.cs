@@ -1,5 +1,4 @@
 // Plain stand-in of the Unity engine written for this project: Component, Behaviour, MonoBehaviour, coroutines.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -12,8 +11,6 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);

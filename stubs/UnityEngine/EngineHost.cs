@@ -12,7 +12,6 @@ namespace UnityEngine
         internal static List<Behaviour> behaviours = new List<Behaviour>();
         internal static List<Object> destroys = new List<Object>();
         internal static List<Coroutine> routines = new List<Coroutine>();
-        static List<(double time, Action action)> timers = new List<(double, Action)>();
         static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         public static float FrameTime { get; set; } = 0.02f;
@@ -21,7 +20,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
-            objects.Clear(); behaviours.Clear(); destroys.Clear(); routines.Clear(); timers.Clear();
+            objects.Clear(); behaviours.Clear(); destroys.Clear(); routines.Clear();
             Input.Reset();
             Time.Reset();
             Screen.SetResolution(1920, 1080, true);
@@ -48,7 +47,6 @@ namespace UnityEngine
                 Time.inFixed = false;
             }
             Send("Update");
-            foreach (var t in timers.ToArray()) if (t.time <= Time.now + 1e-6) { timers.Remove(t); t.action(); }
             foreach (var r in routines.ToArray())
                 if (!r.done && r.frame < Time.frameCount && r.until <= Time.now + 1e-6 && (r.waitFor == null || r.waitFor.done)) Step(r);
             routines.RemoveAll(r => r.done);
@@ -60,8 +58,6 @@ namespace UnityEngine
         {
             foreach (var b in behaviours.ToArray()) if (b.live && b.started) Call(b, message);
         }
-
-        internal static void After(float seconds, Action action) => timers.Add((Time.now + seconds, action));
 
         // Destroys now: OnDisable and OnDestroy, children first, then the object no longer exists.
         internal static void Kill(Object o)

@@ -22,7 +22,6 @@ namespace UnityEngine
         public int GetInstanceID() => base.GetHashCode();
 
         public static void Destroy(Object o) { if (o) EngineHost.destroys.Add(o); }
-        public static void Destroy(Object o, float t) { if (t <= 0) Destroy(o); else EngineHost.After(t, () => Destroy(o)); }
         public static void DestroyImmediate(Object o) { if (o) EngineHost.Kill(o); }
 
         public static T[] FindObjectsOfType<T>() where T : Object =>
