@@ -90,9 +90,9 @@ public class MapGenerator : MonoBehaviour
 
                 // At height 0.8 the weights are grass 0.2, rock 0.5 and snow 0.1; they are not
                 // rescaled to add up to 1.
-                splatMap[x, y, 0] = Mathf.Clamp01(1f - height); // چمن در سطح پایین‌تر
-                splatMap[x, y, 1] = Mathf.Clamp01(height - 0.3f); // صخره در ارتفاعات متوسط
-                splatMap[x, y, 2] = Mathf.Clamp01(height - 0.7f); // برف در نواحی بالاتر
+                splatMap[y, x, 0] = Mathf.Clamp01(1f - height); // چمن در سطح پایین‌تر
+                splatMap[y, x, 1] = Mathf.Clamp01(height - 0.3f); // صخره در ارتفاعات متوسط
+                splatMap[y, x, 2] = Mathf.Clamp01(height - 0.7f); // برف در نواحی بالاتر
             }
         }
 

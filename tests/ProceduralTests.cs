@@ -63,9 +63,9 @@ public class ProceduralTests : LoggedSceneTests
             for (int y = 0; y < td.alphamapHeight; y++)
             {
                 float h = td.GetHeight(x, y) / 100;
-                Assert.Equal(Mathf.Clamp01(1 - h), a[x, y, 0], 4);
-                Assert.Equal(Mathf.Clamp01(h - .3f), a[x, y, 1], 4);
-                Assert.Equal(Mathf.Clamp01(h - .7f), a[x, y, 2], 4);
+                Assert.Equal(Mathf.Clamp01(1 - h), a[y, x, 0], 4);
+                Assert.Equal(Mathf.Clamp01(h - .3f), a[y, x, 1], 4);
+                Assert.Equal(Mathf.Clamp01(h - .7f), a[y, x, 2], 4);
             }
     }
 
@@ -102,7 +102,7 @@ public class ProceduralTests : LoggedSceneTests
         var g = Add<RandomTerrainGenerator>();
         g.terrain = TerrainOf5(.3f);
         EngineHost.Frame();
-        Assert.Equal(2, Logs.Count(l => l.type == LogType.Error));
+        Assert.Equal(new[] { LogType.Error, LogType.Error }, Logs.Select(l => l.type));
         Assert.Equal(15, g.terrain.terrainData.GetHeight(2, 2), 3);
     }
 
@@ -182,6 +182,9 @@ public class ProceduralTests : LoggedSceneTests
         Assert.Equal(new[] { .125f, .25f, .375f, .5f, .625f, .75f }, Group(6).GetLODs().Select(l => l.screenRelativeTransitionHeight));
 
     [Fact]
-    public void LODDistanceSetterLeavesSmallerGroupUnchanged() =>
+    public void LODDistanceSetterLeavesSmallerGroupUnchanged()
+    {
         Assert.Equal(new[] { .9f, .9f, .9f, .9f, .9f }, Group(5).GetLODs().Select(l => l.screenRelativeTransitionHeight));
+        Assert.Empty(Logs);
+    }
 }
