@@ -16,14 +16,14 @@ public class VehicleTests : SceneTests
         var rb = Body();
         rb.gameObject.AddComponent<CarController>();
         Frame();
-        Input.SetAxis("Vertical", 1); Seconds(1);
-        Equal(20, rb.velocity.z, 2);
-        Input.SetKey(KeyCode.LeftShift, true); Seconds(1);
-        Equal(50, rb.velocity.z, 2);
-        Input.SetAxis("Vertical", 0); Input.SetAxis("Horizontal", 1); Seconds(1);
+        Input.SetAxis("Horizontal", 1); Seconds(1);
         Equal(45, rb.transform.localEulerAngles.y, 2);
-        Input.SetAxis("Horizontal", 0); Input.SetKey(KeyCode.Space, true); Frame();
-        Equal(50 * .95f - 1, rb.velocity.z, 2);
+        Input.SetAxis("Horizontal", 0); Input.SetAxis("Vertical", 1); Seconds(1);
+        Near(rb.transform.forward * 20, rb.velocity);
+        Input.SetKey(KeyCode.LeftShift, true); Seconds(1);
+        Equal(50, rb.velocity.magnitude, 2);
+        Input.SetAxis("Vertical", 0); Input.SetKey(KeyCode.Space, true); Frame();
+        Equal(50 * .95f - 1, rb.velocity.magnitude, 2);
     }
 
     static SCC_Wheel Wheel(Rigidbody car, float x, float y)
@@ -75,7 +75,7 @@ public class VehicleTests : SceneTests
         var s = i.gameObject.AddComponent<ThirdPersonShooterController>();
         var tpc = i.gameObject.AddComponent<ThirdPersonController>();
         s.player = i.gameObject;
-        s.transform.position = Vector3.right * 2;
+        s.transform.position = new Vector3(2, -1, 0);
         var aim = Add<CinemachineVirtualCamera>();
         Set(s, "aimVirtualCamera", aim);
         Set(s, "debugTransform", new GameObject().transform);
