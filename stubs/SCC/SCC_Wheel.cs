@@ -1,4 +1,4 @@
-// Plain stand-in of the Simple Car Controller asset's wheel (SCC_Wheel) written for this project; not the real package.
+// Plain stand-in of the car asset's wheel (SCC_Wheel) written for this project; not the real package.
 using UnityEngine;
 
 public class SCC_Wheel : MonoBehaviour
