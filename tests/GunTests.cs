@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class GunTests
 {
@@ -51,14 +52,6 @@ public class GunTests
         wall.transform.localScale = new Vector3(5, 5, 1);
         EngineHost.FrameTime = 0.05f;
         return w;
-    }
-
-    static void Press(KeyCode key)
-    {
-        Input.SetKey(key, true);
-        EngineHost.Frame();
-        Input.SetKey(key, false);
-        EngineHost.Frame();
     }
 
     static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 1e-4f, $"{expected} != {actual}");

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class HarvestTests
 {
@@ -40,7 +41,6 @@ public class HarvestTests
     }
 
     static void Click() { Input.SetMouseButton(0, true); EngineHost.Frame(); Input.SetMouseButton(0, false); EngineHost.Frame(); }
-    static void Press(KeyCode key) { Input.SetKey(key, true); EngineHost.Frame(); Input.SetKey(key, false); EngineHost.Frame(); }
 
     [Fact]
     public void AxeMiningYieldsTheItemOnTheLastClickAndLetsGo()

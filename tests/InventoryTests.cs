@@ -6,6 +6,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class InventoryTests
 {
@@ -73,7 +74,6 @@ public class InventoryTests
         return go.AddComponent<T>();
     }
     static GameObject Panel(string name) { var p = new GameObject(name); p.SetActive(false); return p; }
-    static void Press(KeyCode key) { Input.SetKey(key, true); EngineHost.Frame(); Input.SetKey(key, false); EngineHost.Frame(); }
 
     static Slot NewSlot(TypeItems type, params int[] values)
     {

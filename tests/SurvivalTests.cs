@@ -1,16 +1,14 @@
 using System.Linq;
-using System.Reflection;
 using StarterAssets;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static UnityEngine.EngineHost;
 using static Xunit.Assert;
+using static Scene;
 
 public abstract class SceneTests : LoggedSceneTests
 {
-    protected static void Set(object o, string f, object v) => o.GetType().GetField(f, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v);
-    protected static void Press(KeyCode k) { Input.SetKey(k, true); Frame(); Input.SetKey(k, false); Frame(); }
     protected static GameObject Box(string tag, Vector3 at) { var b = Add<BoxCollider>(tag).gameObject; b.tag = tag; b.transform.position = at; return b; }
 }
 

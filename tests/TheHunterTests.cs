@@ -1,10 +1,10 @@
-using System.Reflection;
 using Fusion;
 using RTLTMPro;
 using StarterAssets;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class TheHunterTests
 {
@@ -41,7 +41,6 @@ public class TheHunterTests
     }
 
     static void Scroll(float v) { Input.SetAxis("Mouse ScrollWheel", v); EngineHost.Frame(); Input.SetAxis("Mouse ScrollWheel", 0); }
-    static void Press(KeyCode k) { Input.SetKey(k, true); EngineHost.Frame(); Input.SetKey(k, false); EngineHost.Frame(); }
 
     static void AssertHud(TheHunter_GunHandler h, GameObject g, string mag, string name)
     {
@@ -167,9 +166,6 @@ public class TheHunterTests
         Assert.Equal(a.transform.position + a.transform.forward * w.range, target.position);
     }
 
-    static void SetPrivate(object o, string field, object v) =>
-        o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v);
-
     static ThirdPersonShooterController Shooter()
     {
         var cam = Add<Camera>("Camera");
@@ -178,8 +174,8 @@ public class TheHunterTests
         p.AddComponent<ThirdPersonController>();
         var s = p.AddComponent<ThirdPersonShooterController>();
         s.player = p;
-        SetPrivate(s, "aimVirtualCamera", Add<Cinemachine.CinemachineVirtualCamera>("Aim"));
-        SetPrivate(s, "debugTransform", new GameObject("Debug").transform);
+        Set(s, "aimVirtualCamera", Add<Cinemachine.CinemachineVirtualCamera>("Aim"));
+        Set(s, "debugTransform", new GameObject("Debug").transform);
         return s;
     }
 

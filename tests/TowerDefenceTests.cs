@@ -4,6 +4,7 @@ using RTLTMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class TowerDefenceTests
 {
@@ -20,8 +21,6 @@ public class TowerDefenceTests
         inv = manager.gameObject.AddComponent<TD_Inventory>();
     }
 
-    static void Set(object o, string field, object value) =>
-        o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
     static T Get<T>(object o, string field) =>
         (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 

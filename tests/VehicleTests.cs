@@ -5,6 +5,7 @@ using UnityEngine;
 using Xunit;
 using static UnityEngine.EngineHost;
 using static Xunit.Assert;
+using static Scene;
 
 public class VehicleTests : SceneTests
 {
