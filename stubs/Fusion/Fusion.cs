@@ -39,8 +39,6 @@ namespace Fusion
 
         public NetworkObject Spawn(GameObject prefab, Vector3 position, Quaternion rotation) => Spawn(prefab.GetComponent<NetworkObject>(), position, rotation);
 
-        public T Spawn<T>(T prefab, Vector3 position, Quaternion rotation) where T : NetworkBehaviour => Spawn(prefab.GetComponent<NetworkObject>(), position, rotation).GetComponent<T>();
-
         public void Despawn(NetworkObject obj)
         {
             spawned.RemoveAll(b => b.Object == obj);

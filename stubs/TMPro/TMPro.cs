@@ -3,10 +3,8 @@ using UnityEngine;
 
 namespace TMPro
 {
-    public class TMP_Text : MonoBehaviour
+    public class TextMeshProUGUI : MonoBehaviour
     {
         public string text;
     }
-
-    public class TextMeshProUGUI : TMP_Text { }
 }

@@ -31,13 +31,11 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
-        Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6
+        Tab = 9, Escape = 27, Space = 32,
+        Alpha1 = 49, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6,
+        B = 98, E = 101, F, G, Q = 113,
+        LeftShift = 304,
+        Mouse0 = 323, Mouse1
     }
 
     public static class Time
@@ -51,7 +49,6 @@ namespace UnityEngine
         // Inside FixedUpdate steps: the fixed step and the fixed time.
         public static float deltaTime => inFixed ? fixedDeltaTime : delta;
         public static float smoothDeltaTime => delta;
-        public static float time => inFixed ? fixedSteps * fixedDeltaTime : (float)now;
         internal static void Reset() { now = 0; delta = 0; fixedSteps = 0; frameCount = 0; inFixed = false; fixedDeltaTime = 0.02f; }
     }
 
@@ -62,7 +59,7 @@ namespace UnityEngine
         public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorLockMode { None, Locked }
     public static class Cursor
     {
         public static CursorLockMode lockState { get; set; }

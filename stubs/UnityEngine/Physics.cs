@@ -28,7 +28,6 @@ namespace UnityEngine
     {
         public Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
         internal Collision(Collider c) { collider = c; }
     }
 

@@ -15,14 +15,12 @@ namespace UnityEngine
         public Material(Shader shader) { name = shader.name; }
         public Material(Material source) { name = source.name; colors = new Dictionary<string, Color>(source.colors); }
 
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Color GetColor(string property) => colors.TryGetValue(property, out Color c) ? c : default;
         public void SetColor(string property, Color value) => colors[property] = value;
     }
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public Material sharedMaterial;
         Material own; // not serialised, so a copy made by Instantiate makes its own on first read
 
@@ -59,7 +57,6 @@ namespace UnityEngine
 
         public Color GetPixel(int x, int y) => pixels[y * width + x];
         public void SetPixel(int x, int y, Color color) => pixels[y * width + x] = color;
-        public void Apply() { }
     }
 
     // As in Unity, vertices and triangles are copied on each get and set, so a copied Mesh never shares them.
@@ -70,7 +67,6 @@ namespace UnityEngine
 
         public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value.Clone(); }
         public int[] triangles { get => (int[])tris.Clone(); set => tris = (int[])value.Clone(); }
-        public int vertexCount => verts.Length;
     }
 
     // mesh and sharedMesh are the same mesh here (Unity's mesh getter would copy a shared one).
@@ -83,20 +79,12 @@ namespace UnityEngine
     public struct LOD
     {
         public float screenRelativeTransitionHeight;
-        public Renderer[] renderers;
-
-        public LOD(float screenRelativeTransitionHeight, Renderer[] renderers)
-        {
-            this.screenRelativeTransitionHeight = screenRelativeTransitionHeight;
-            this.renderers = renderers;
-        }
     }
 
     public class LODGroup : Component
     {
         [SerializeField] LOD[] lods = new LOD[0];
 
-        public int lodCount => lods.Length;
         public LOD[] GetLODs() => (LOD[])lods.Clone();
         public void SetLODs(LOD[] value) => lods = (LOD[])value.Clone();
     }
@@ -112,7 +100,6 @@ namespace UnityEngine
     {
         bool playing = true; // plays on awake
 
-        public void Play() => playing = true;
         public void Stop() => playing = false;
 
         // Alive until Stop(); with children, also while any child's particle system is alive.
@@ -131,7 +118,7 @@ namespace UnityEngine
 
     public class Gradient { }
 
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+    public enum PrimitiveType { Cube }
 
     public partial class GameObject
     {

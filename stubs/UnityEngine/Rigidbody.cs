@@ -1,7 +1,7 @@
 // Plain stand-in of the Unity engine's Rigidbody and ForceMode written for this project; not Unity's code.
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Acceleration, Impulse }
 
     public class Rigidbody : Component
     {
