@@ -52,17 +52,23 @@ public class ProceduralTests : LoggedSceneTests
     {
         var terrain = Add<Terrain>();
         var mg = terrain.gameObject.AddComponent<MapGenerator>();
+        mg.terrainWidth = mg.terrainHeight = 128;
+        mg.terrainDepth = 40;
+        mg.scale = 6;
         mg.grassTexture = new Texture2D(1, 1);
         EngineHost.Frame();
+        Assert.Empty(Logs);
         var td = terrain.terrainData;
-        Near(new Vector3(512, 100, 512), td.size);
+        Near(new Vector3(128, 40, 128), td.size);
         Assert.Same(mg.grassTexture, td.splatPrototypes[0].texture);
-        Assert.Equal(Mathf.PerlinNoise(5 / 512f * 20, 3 / 512f * 20) * 100, td.GetHeight(3, 5), 3);
+        Assert.Equal(Mathf.PerlinNoise(5 / 128f * 6, 3 / 128f * 6) * 40, td.GetHeight(3, 5), 3);
+        // The 512 x 512 alphamap reaches past the 129 x 129 heightmap: there the edge sample counts.
         var a = td.GetAlphamaps(0, 0, td.alphamapWidth, td.alphamapHeight);
+        Assert.Equal(Mathf.Clamp01(1 - td.GetHeight(128, 5) / 40), a[5, 300, 0], 4);
         for (int x = 0; x < td.alphamapWidth; x++)
             for (int y = 0; y < td.alphamapHeight; y++)
             {
-                float h = td.GetHeight(x, y) / 100;
+                float h = td.GetHeight(x, y) / 40;
                 Assert.Equal(Mathf.Clamp01(1 - h), a[y, x, 0], 4);
                 Assert.Equal(Mathf.Clamp01(h - .3f), a[y, x, 1], 4);
                 Assert.Equal(Mathf.Clamp01(h - .7f), a[y, x, 2], 4);

@@ -38,8 +38,12 @@ namespace UnityEngine
                 for (int x = 0; x < values.GetLength(1); x++) heights[yBase + y, xBase + x] = values[y, x];
         }
 
-        // World height at a heightmap sample.
-        public float GetHeight(int x, int y) => heights[y, x] * size.y;
+        // World height at a heightmap sample; x and y are clamped to the heightmap, as the engine does.
+        public float GetHeight(int x, int y)
+        {
+            int last = heightmapResolution - 1;
+            return heights[System.Math.Clamp(y, 0, last), System.Math.Clamp(x, 0, last)] * size.y;
+        }
 
         public void SetAlphamaps(int xBase, int yBase, float[,,] map)
         {
