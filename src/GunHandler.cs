@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Two gun slots of the survival player. The holders are GunPosition's children 0 (primary) and 1 (secondary), as WeaponHandler reads them.
+/// Two gun slots of the survival player. The holders are GunPosition's children 0 (primary) and 1
+/// (secondary), as WeaponHandler reads them.
 /// </summary>
 public class GunHandler : MonoBehaviour
 {
@@ -26,27 +27,35 @@ public class GunHandler : MonoBehaviour
     }
     public bool CheckWhichGunIsInUsed()
     {
-        return _activePrimaryGun && primaryGun || _activeSecondlyGun && secondlyGun;
+        return (_activePrimaryGun && primaryGun != null) || (_activeSecondlyGun && secondlyGun != null);
     }
-    // First free slot, primary then secondary; with both held the active slot's gun is dropped and replaced.
+    // First free slot, primary then secondary; with both held the active slot's gun is dropped and
+    // replaced.
     public void SetGun(GameObject gun)
     {
-        bool primary = !primaryGun || secondlyGun && _activePrimaryGun;
+        bool primary = primaryGun == null || (secondlyGun != null && _activePrimaryGun);
         GameObject old = primary ? primaryGun : secondlyGun;
         GameObject other = primary ? secondlyGun : primaryGun;
-        if (old)
+        if (old != null)
         {
             old.transform.SetParent(null);
             old.GetComponent<Rigidbody>().isKinematic = false;
             old.GetComponent<Collider>().isTrigger = false;
             old.GetComponent<WeaponHandler>().DeActivePickUpGun();
         }
-        if (other)
+        if (other != null)
         {
             other.SetActive(false);
             other.GetComponent<WeaponHandler>().DeActivePickUpGun();
         }
-        if (primary) primaryGun = gun; else secondlyGun = gun;
+        if (primary)
+        {
+            primaryGun = gun;
+        }
+        else
+        {
+            secondlyGun = gun;
+        }
         _activePrimaryGun = primary;
         _activeSecondlyGun = !primary;
         gun.transform.SetParent(primary ? primaryGunTransform : secondlyGunTransform);

@@ -19,17 +19,26 @@ public class Inventory : MonoBehaviour
     {
         foreach (Slot slot in slots)
         {
-            Slot own = accessiableInventory.Find(s => s.typeItems == slot.typeItems) ?? inventory.Find(s => s.typeItems == slot.typeItems);
+            Slot own = FindSlot(accessiableInventory, slot.typeItems);
+            if (own == null)
+            {
+                own = FindSlot(inventory, slot.typeItems);
+            }
             if (own != null)
             {
                 own.itemsList.AddRange(slot.itemsList);
                 continue;
             }
             slot.slotID = ++lastSlotID;
+            // The first free hotbar position: a taken one moves on and checks the slots again.
             int index = 1;
-            while (accessiableInventory.Exists(s => s.accessibleInventoryIndex == index))
+            for (int i = 0; i < accessiableInventory.Count; i++)
             {
-                index++;
+                if (accessiableInventory[i].accessibleInventoryIndex == index)
+                {
+                    index++;
+                    i = -1;
+                }
             }
             if (index > 6)
             {
@@ -43,6 +52,17 @@ public class Inventory : MonoBehaviour
         }
         UI_Handler.instance.accessibleInventory.LoadInventory();
         SaveData();
+    }
+    private Slot FindSlot(List<Slot> slots, TypeItems typeItems)
+    {
+        for (int i = 0; i < slots.Count; i++)
+        {
+            if (slots[i].typeItems == typeItems)
+            {
+                return slots[i];
+            }
+        }
+        return null;
     }
     // The eaten item is already gone from the shared Slot; an emptied slot leaves the hotbar.
     public void RemoveAccessiableSlotItem(int index, int count, InventorySlotItemUIHandler slotUI)

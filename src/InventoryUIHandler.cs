@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The inventory panel: a slot box under Parent for each slot of the rest of the player's inventory.
+/// The inventory panel: a slot box under Parent for each slot of the rest of the player's
+/// inventory.
 /// </summary>
 public class InventoryUIHandler : MonoBehaviour
 {

@@ -62,7 +62,7 @@ public class ProceduralTests : LoggedSceneTests
         Near(new Vector3(128, 40, 128), td.size);
         Assert.Same(mg.grassTexture, td.splatPrototypes[0].texture);
         Assert.Equal(Mathf.PerlinNoise(5 / 128f * 6, 3 / 128f * 6) * 40, td.GetHeight(3, 5), 3);
-        // The 512 x 512 alphamap reaches past the 129 x 129 heightmap: there the edge sample counts.
+        // The 512 x 512 alphamap reaches past the 129 x 129 heightmap: the edge sample counts.
         var a = td.GetAlphamaps(0, 0, td.alphamapWidth, td.alphamapHeight);
         Assert.Equal(Mathf.Clamp01(1 - td.GetHeight(128, 5) / 40), a[5, 300, 0], 4);
         for (int x = 0; x < td.alphamapWidth; x++)

@@ -38,7 +38,7 @@ namespace UnityEngine
                 for (int x = 0; x < values.GetLength(1); x++) heights[yBase + y, xBase + x] = values[y, x];
         }
 
-        // World height at a heightmap sample; x and y are clamped to the heightmap, as the engine does.
+        // World height at a heightmap sample, x and y clamped to the heightmap as the engine does.
         public float GetHeight(int x, int y)
         {
             int last = heightmapResolution - 1;
