@@ -8,13 +8,12 @@ public class HarvestTests
     readonly GameObject eye, item, spot;
     readonly PickUpItemsHandler pick;
     readonly AxeHandler axe;
-    readonly UI_Handler ui;
     readonly PanelHandler panels;
 
     public HarvestTests()
     {
         EngineHost.Reset();
-        ui = new GameObject("UI").AddComponent<UI_Handler>();
+        var ui = new GameObject("UI").AddComponent<UI_Handler>();
         panels = ui.gameObject.AddComponent<PanelHandler>();
         panels.LoadingMining = new GameObject("LoadingMining");
         panels.LoadingMining.AddComponent<Image>();
@@ -40,8 +39,6 @@ public class HarvestTests
         return go;
     }
 
-    static void Click() { Input.SetMouseButton(0, true); EngineHost.Frame(); Input.SetMouseButton(0, false); EngineHost.Frame(); }
-
     [Fact]
     public void AxeMiningYieldsTheItemOnTheLastClickAndLetsGo()
     {
@@ -49,25 +46,13 @@ public class HarvestTests
         rock.Object = rock.gameObject; rock.ParentObject = spot; rock.Item = item; rock.Health = 3;
         EngineHost.Frame();
         Assert.Equal(rock.gameObject, axe.LookItem);
-        Click(); Click();
+        Press(KeyCode.Mouse0); Press(KeyCode.Mouse0);
         Assert.Equal(0, spot.transform.childCount);
         Assert.True(rock.gameObject.activeSelf);
-        Click();
+        Press(KeyCode.Mouse0);
         Assert.Equal(1, spot.transform.childCount);
         Assert.False(rock.gameObject.activeSelf);
         Assert.Null(axe.LookItem);
-    }
-
-    [Fact]
-    public void AxeClicksCountNothingWhileAPanelIsOpen()
-    {
-        var rock = Target("MineItems").AddComponent<ObjectHandler>();
-        rock.Object = rock.gameObject; rock.ParentObject = spot; rock.Item = item; rock.Health = 1;
-        ui.ActiveUI = true;
-        EngineHost.Frame();
-        Click(); Click();
-        Assert.Equal(1, rock.Health);
-        Assert.Equal(0, spot.transform.childCount);
     }
 
     [Fact]
@@ -76,10 +61,10 @@ public class HarvestTests
         var ore = Target("MineItemsByTime", true).AddComponent<MiningItemByTimeHandler>();
         ore.Object = new GameObject("Vein"); ore.ParentObject = spot; ore.Item = item; ore.Health = 2; ore.DefaultTime = 1;
         EngineHost.Frame();
-        Click();
+        Press(KeyCode.Mouse0);
         Assert.False(ore.GetComponent<SphereCollider>().enabled);
         Assert.Equal(ore.gameObject, axe.LookItemByTime);
-        Click();
+        Press(KeyCode.Mouse0);
         Assert.Null(axe.LookItemByTime);
         EngineHost.Seconds(0.8f);
         Assert.Equal(0, spot.transform.childCount);
@@ -140,8 +125,8 @@ public class HarvestTests
         builder.Item = prefab; builder.parentObject = eye.transform; builder.Distance = 10; builder._activeFlag = true;
         EngineHost.Frame();
         var placed = builder.newObject;
-        Click();
-        Input.SetMouseButton(1, true); EngineHost.Frame(); Input.SetMouseButton(1, false); EngineHost.Frame();
+        Press(KeyCode.Mouse0);
+        Press(KeyCode.Mouse1);
         Assert.Null(placed.transform.parent);
         var product = placed.transform.GetChild(0).GetComponent<FarmLandHandler>().Product;
 

@@ -6,14 +6,13 @@ using UnityEngine.UI;
 using Xunit;
 using static Scene;
 
-public class TowerDefenceTests
+public class TowerDefenceTests : LoggedSceneTests
 {
     readonly TD_Inventory inv;
     readonly TD_TowerManager manager;
 
     public TowerDefenceTests()
     {
-        EngineHost.Reset();
         var cam = new GameObject("Camera") { tag = "MainCamera" };
         cam.AddComponent<Camera>();
         Input.mousePosition = new Vector3(960, 540, 0);
@@ -57,7 +56,7 @@ public class TowerDefenceTests
         EngineHost.Frame();
         Assert.Equal("Cannon", Get<RTLTextMeshPro>(a, "nameItemText").text);
         Assert.Same(Get<Texture2D>(a, "texture"), Get<RawImage>(a, "itemPicture").texture);
-        Input.SetMouseButton(0, true); EngineHost.Frame(); Input.SetMouseButton(0, false);
+        Press(KeyCode.Mouse0);
         Assert.Equal(a.gameObject, manager.GetSlot());
         Assert.True(Panel(a).activeSelf);
         Assert.False(Panel(b).activeSelf);
@@ -84,12 +83,10 @@ public class TowerDefenceTests
     public void UpgradeWithoutEnoughLogsAndSpendsNothingAndTheFailedTryDoesNotCountLater()
     {
         var t = Tower(0);
-        var logs = new List<string>();
-        Application.logMessageReceived += (c, s, type) => logs.Add(c);
         inv.AddValue(TD_ItemsType.Gold, 50);
         inv.AddValue(TD_ItemsType.Oil, 100);
         t.UpgradeItem();
-        Assert.Contains("You dont have enough resources to buy this item Upgrade", logs);
+        Assert.Contains(("You dont have enough resources to buy this item Upgrade", LogType.Log), Logs);
         Assert.Equal(50, inv.Gold);
         Assert.Equal(100, inv.Oil);
         Assert.Equal(1, Get<int>(t, "levelItem"));
