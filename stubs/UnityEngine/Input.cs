@@ -46,7 +46,7 @@ namespace UnityEngine
         internal static bool inFixed;
         internal static int frameCount;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        // Inside FixedUpdate steps: the fixed step and the fixed time.
+        // Inside FixedUpdate steps: the fixed step.
         public static float deltaTime => inFixed ? fixedDeltaTime : delta;
         public static float smoothDeltaTime => delta;
         internal static void Reset() { now = 0; delta = 0; fixedSteps = 0; frameCount = 0; inFixed = false; fixedDeltaTime = 0.02f; }
