@@ -139,23 +139,24 @@ public class AccessibleInventory : MonoBehaviour
         }
         else if(Input.GetKeyDown(KeyCode.Alpha3))
         {
-            // Unlike the other keys, slot 3 has no Eatable check, so any item type there is used
-            // up; CheckItem only has an effect for the four food types.
             try
             {
                 TypeItems StateItem = Parent[2].transform.GetChild(0).gameObject.GetComponent<DropItemInfoHandler>().listSlots[0].typeItems;
                 
-                for (int i = 0; i < Player.instance.inventoryHandler.GetInventoryAccessiable().Count; i++)
+                if (Parent[2].transform.GetChild(0).gameObject.GetComponent<DropItemInfoHandler>().listSlots[0].eatable == TypeEatable.Eatable)
                 {
-                    if (Player.instance.inventoryHandler.accessiableInventory[i].slotID == Parent[2].transform.GetChild(0).gameObject.GetComponent<DropItemInfoHandler>().listSlots[0].slotID)
+                    for (int i = 0; i < Player.instance.inventoryHandler.GetInventoryAccessiable().Count; i++)
                     {
-                        Parent[2].transform.GetChild(0).gameObject.GetComponent<DropItemInfoHandler>().listSlots[0].itemsList.RemoveAt(0);
+                        if (Player.instance.inventoryHandler.accessiableInventory[i].slotID == Parent[2].transform.GetChild(0).gameObject.GetComponent<DropItemInfoHandler>().listSlots[0].slotID)
+                        {
+                            Parent[2].transform.GetChild(0).gameObject.GetComponent<DropItemInfoHandler>().listSlots[0].itemsList.RemoveAt(0);
 
-                        CheckItem(StateItem);
+                            CheckItem(StateItem);
                         
-                        Player.instance.inventoryHandler.RemoveAccessiableSlotItem(i, 0, Parent[2].GetComponent<InventorySlotItemUIHandler>());
+                            Player.instance.inventoryHandler.RemoveAccessiableSlotItem(i, 0, Parent[2].GetComponent<InventorySlotItemUIHandler>());
 
-                        LoadInventory();
+                            LoadInventory();
+                        }
                     }
                 }
                 Player.instance.inventoryHandler.SaveData();
@@ -186,7 +187,7 @@ public class AccessibleInventory : MonoBehaviour
                         }
                     }
                 }
-                // For slot 4 and 5 the save runs even when the item is not eatable.
+                // For slots 3, 4 and 5 the save runs even when the item is not eatable.
                 Player.instance.inventoryHandler.SaveData();
             }
             catch

@@ -14,7 +14,7 @@ public class DistanceObjectHandler : MonoBehaviour
         if (Physics.Raycast(mainCamera.transform.position, transform.TransformDirection(Vector3.forward), out hit, 400))
         {
             // مقدار فاصله را به متر بدست می آورد که دوربین تا یک جسم فاصله دارد
-            float distance = Vector3.Distance(mainCamera.transform.position, hit.transform.position);
+            float distance = Vector3.Distance(mainCamera.transform.position, hit.point);
 
             if (hit.collider.tag == "Ground")
             {

@@ -44,11 +44,14 @@ public class HouseBuilder : MonoBehaviour
     private enum Direction { Horizontal, Vertical }
 
     /// <summary>
-    /// Runs on every inspector change, so editing any field rebuilds the whole house.
+    /// Runs on every inspector change, so editing any field rebuilds the whole house. The editor
+    /// refuses DestroyImmediate inside OnValidate, so the rebuild waits until the call is over.
     /// </summary>
     void OnValidate()
     {
-        BuildHouse();
+#if UNITY_EDITOR
+        UnityEditor.EditorApplication.delayCall += () => { if (this != null) BuildHouse(); };
+#endif
     }
 
     public void BuildHouse()
@@ -191,7 +194,7 @@ public class HouseBuilder : MonoBehaviour
             float xPos = -width / 2 + (i * roomWidth);
             CreateWall(new Vector3(xPos, floorOffset + height / 2, 0), new Vector3(wallThickness, height, depth));
             // Each door sits in the middle of the first room row along z.
-            CreateDoor(new Vector3(xPos, floorOffset + doorHeight / 2, -depth / 2 + roomDepth / 2));
+            CreateDoor(new Vector3(xPos, floorOffset + doorHeight / 2, -depth / 2 + roomDepth / 2), Direction.Vertical);
         }
 
         for (int i = 1; i < roomsInDepth; i++)
@@ -203,13 +206,15 @@ public class HouseBuilder : MonoBehaviour
         }
     }
 
-    private void CreateDoor(Vector3 position)
+    private void CreateDoor(Vector3 position, Direction direction = Direction.Horizontal)
     {
         GameObject door = GameObject.CreatePrimitive(PrimitiveType.Cube);
         door.transform.parent = transform;
         door.transform.localPosition = position;
-        // Door width always lies along x, whichever wall it is placed on.
-        door.transform.localScale = new Vector3(doorWidth, doorHeight, wallThickness);
+        // Door width runs along its wall, as the windows' does.
+        door.transform.localScale = (direction == Direction.Horizontal)
+            ? new Vector3(doorWidth, doorHeight, wallThickness)
+            : new Vector3(wallThickness, doorHeight, doorWidth);
 
         if (doorMaterial != null)
         {

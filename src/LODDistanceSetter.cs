@@ -27,12 +27,14 @@ public class LODDistanceSetter : MonoBehaviour
         if (lodGroup == null) return;
 
         // تبدیل مقادیر فاصله به مقدار نرمالیزه شده در بازه 0 تا 1
-        float lod0Transition = lod0StartDistance / lodCullingDistance;
-        float lod1Transition = lod1StartDistance / lodCullingDistance;
-        float lod2Transition = lod2StartDistance / lodCullingDistance;
-        float lod3Transition = lod3StartDistance / lodCullingDistance;
-        float lod4Transition = lod4StartDistance / lodCullingDistance;
-        float lod5Transition = lod5StartDistance / lodCullingDistance;
+        // A farther start distance gives a smaller screen height, so the heights fall level by level
+        // as the LODGroup requires.
+        float lod0Transition = 1f - lod0StartDistance / lodCullingDistance;
+        float lod1Transition = 1f - lod1StartDistance / lodCullingDistance;
+        float lod2Transition = 1f - lod2StartDistance / lodCullingDistance;
+        float lod3Transition = 1f - lod3StartDistance / lodCullingDistance;
+        float lod4Transition = 1f - lod4StartDistance / lodCullingDistance;
+        float lod5Transition = 1f - lod5StartDistance / lodCullingDistance;
 
         // دریافت LOD های تعریف شده و تنظیم مقادیر جدید
         LOD[] lods = lodGroup.GetLODs();

@@ -88,11 +88,16 @@ public class MapGenerator : MonoBehaviour
                 // fraction.
                 float height = terrainData.GetHeight(x, y) / terrainDepth;
 
-                // At height 0.8 the weights are grass 0.2, rock 0.5 and snow 0.1; they are not
-                // rescaled to add up to 1.
+                // At height 0.8 the weights are grass 0.2, rock 0.5 and snow 0.1, then rescaled to
+                // add up to 1: 0.25, 0.625 and 0.125.
                 splatMap[y, x, 0] = Mathf.Clamp01(1f - height); // چمن در سطح پایین‌تر
                 splatMap[y, x, 1] = Mathf.Clamp01(height - 0.3f); // صخره در ارتفاعات متوسط
                 splatMap[y, x, 2] = Mathf.Clamp01(height - 0.7f); // برف در نواحی بالاتر
+                float total = splatMap[y, x, 0] + splatMap[y, x, 1] + splatMap[y, x, 2];
+                for (int i = 0; i < 3; i++)
+                {
+                    splatMap[y, x, i] /= total;
+                }
             }
         }
 

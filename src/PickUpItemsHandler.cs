@@ -43,8 +43,7 @@ public class PickUpItemsHandler : MonoBehaviour
                 if(Input.GetKeyDown(KeyCode.F))
                 {
                     Debug.Log("Item => " + dropItemInfo);
-                    // A dropped item is removed from the world on F without being added to the
-                    // inventory.
+                    Player.instance.inventoryHandler.AddItem(dropItemInfo.listSlots);
                     Destroy(hit.collider.GetComponent<ItemsHandler>().BaseObject);
                 }
                    
@@ -52,7 +51,7 @@ public class PickUpItemsHandler : MonoBehaviour
                 Debug.DrawRay(transform.position, transform.TransformDirection(Vector3.forward * Distance), Color.red);
             }
             
-            if (hit.collider.tag == "Items")
+            else if (hit.collider.tag == "Items")
             {
                 DropItemInfoHandler dropItemInfo = hit.collider.GetComponent<DropItemInfoHandler>();
                 LookAt = hit.collider.gameObject;

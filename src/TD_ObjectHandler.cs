@@ -99,16 +99,15 @@ public class TD_ObjectHandler : MonoBehaviour
 
     public void UpgradeItem()
     {
-        // Affordability check: a resource counts as enough when the amount held plus 20% of it
-        // reaches the cost; e.g. holding 90 against a cost of 100 gives 90 + 18 = 108, which
-        // passes.
+        // Affordability check: a resource counts as enough when the amount held reaches the cost
+        // plus 20%, the amount charged below; e.g. a cost of 100 needs 120.
         for (int i = 0; i < objectValue.Count; i++)
         {
             if (objectValue[i].item == TD_ItemsType.Gold)
             {
                 float value = TD_Inventory.instance.CheckValueItem(TD_ItemsType.Gold);
-                float valuePercen = (value) * 20f / 100f;
-                if ((value + valuePercen) >= objectValue[i].value)
+                float valuePercen = (objectValue[i].value) * 20f / 100f;
+                if (value >= (objectValue[i].value + valuePercen))
                 {
                     counter++;
                 }
@@ -116,8 +115,8 @@ public class TD_ObjectHandler : MonoBehaviour
             else if (objectValue[i].item == TD_ItemsType.Oil)
             {
                 float value = TD_Inventory.instance.CheckValueItem(TD_ItemsType.Oil);
-                float valuePercen = (value) * 20 / 100;
-                if ((value + valuePercen) >= objectValue[i].value)
+                float valuePercen = (objectValue[i].value) * 20 / 100;
+                if (value >= (objectValue[i].value + valuePercen))
                 {
                     counter++;
                 }

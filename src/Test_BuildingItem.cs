@@ -49,7 +49,7 @@ public class Test_BuildingItem : MonoBehaviour
         // to later hit points.
         if(_activeFlag && !isUsed)
         {
-            Debug.DrawLine(transform.position, transform.TransformDirection(Vector3.forward * Distance), Color.green);
+            Debug.DrawLine(transform.position, transform.position + transform.TransformDirection(Vector3.forward * Distance), Color.green);
             RaycastHit Hit;
             if(Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out Hit, Distance))
             {
@@ -74,7 +74,8 @@ public class Test_BuildingItem : MonoBehaviour
         {
             if(newObject != null)
             {
-                newObject.transform.GetChild(0).Rotate(new Vector3(0, newObject.transform.GetChild(0).position.y + 45, 0));
+                // E turns the other way from Q.
+                newObject.transform.GetChild(0).Rotate(new Vector3(0, -(newObject.transform.GetChild(0).position.y + 45), 0));
             }
         }
         if(isUsed)

@@ -53,7 +53,7 @@ public class Test_CarHandler : MonoBehaviour
         }
         else
         {
-
+            GameObject.FindGameObjectWithTag("Player").transform.SetParent(null);
             Active = false;
         }
     }

@@ -205,8 +205,8 @@ public class TheHunter_GunHandler : MonoBehaviour
                 _activePrimaryGun = false;
                 if (_activeSecondlyGun && secondlyGun != null)
                 {
-                    secondlyGun.SetActive(true);
                     primaryGun.SetActive(false);
+                    secondlyGun.SetActive(true);
                     currentGun = secondlyGun;
                     
                     if (currentGun.GetComponent<TheHunter_WeaponHandler>() != null && currentGun.transform.gameObject.name != "Hand")
@@ -241,8 +241,8 @@ public class TheHunter_GunHandler : MonoBehaviour
                     _activePrimaryGun = false;
                     if (_activeSecondlyGun && secondlyGun != null)
                     {
-                        secondlyGun.SetActive(true);
                         primaryGun.SetActive(false);
+                        secondlyGun.SetActive(true);
                         currentGun = secondlyGun;
                         if (currentGun.GetComponent<TheHunter_WeaponHandler>() != null && currentGun.transform.gameObject.name != "Hand")
                         {
@@ -338,8 +338,8 @@ public class TheHunter_GunHandler : MonoBehaviour
                 _activePrimaryGun = false;
                 if (_activeSecondlyGun && secondlyGun != null)
                 {
-                    secondlyGun.SetActive(true);
                     primaryGun.SetActive(false);
+                    secondlyGun.SetActive(true);
                     currentGun = secondlyGun;
                     
                     if (currentGun.GetComponent<TheHunter_WeaponHandler>() != null && currentGun.transform.gameObject.name != "Hand")
@@ -367,8 +367,8 @@ public class TheHunter_GunHandler : MonoBehaviour
                     _activePrimaryGun = false;
                     if (_activeSecondlyGun && secondlyGun != null)
                     {
-                        secondlyGun.SetActive(true);
                         primaryGun.SetActive(false);
+                        secondlyGun.SetActive(true);
                         currentGun = secondlyGun;
                         if (currentGun.GetComponent<TheHunter_WeaponHandler>() != null && currentGun.transform.gameObject.name != "Hand")
                         {
@@ -553,9 +553,10 @@ public class TheHunter_GunHandler : MonoBehaviour
             {
                 Debug.Log("Hello");
                 DropGun();
+                secondlyGun = weaponObject;
+                currentGun = secondlyGun;
                 
-                // The HUD update reads currentGun, not secondlyGun. DropGun has just put Hand into
-                // secondlyGun, so this test only passes when the drop was skipped.
+                // DropGun has cleared the HUD, so it is filled again from the gun just taken.
                 if(secondlyGun.name != "Hand")
                 {
                 gunPicture.texture = currentGun.GetComponent<TheHunter_Item>().itemImage;
@@ -567,11 +568,15 @@ public class TheHunter_GunHandler : MonoBehaviour
                 _activeSecondlyGun = true;
             }
         }
-        // A knife is only stored in its slot here. It still goes through SetGun below, which
-        // places it into a gun slot like a gun.
+        // A knife is stored in its slot here. It still goes through SetGun below, which places it
+        // into a gun slot like a gun, so with both slots full the active gun is dropped first.
         if (Items == TheHuter_ItemsType.Nife)
         {
             knife = weaponObject;
+            if (_fillPrimaryGun && _fillSecondlyGun)
+            {
+                DropGun();
+            }
         }
 
 
@@ -597,6 +602,11 @@ public class TheHunter_GunHandler : MonoBehaviour
             if (_activePrimaryGun == true)
             {
                 Hand.SetActive(false);
+                // The secondary may be the gun shown until now; only the new primary stays shown.
+                if (secondlyGun != null)
+                {
+                    secondlyGun.SetActive(false);
+                }
                 Vector3 newGunPosition = newGun.transform.position;
                 Quaternion newGunRotaition = newGun.transform.rotation;
                 newGun.transform.SetParent(parent);

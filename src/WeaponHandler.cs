@@ -168,25 +168,22 @@ public class WeaponHandler : MonoBehaviour
             return;
 		}
         Debug.Log("fIRE-D"); 
-        // Ammo is counted only when the ray hits within range. A miss still resets the cooldown
-        // below.
-        if(Physics.Raycast(shootPointer.position, shootPointer.transform.forward, out RaycastHit hit, range))
+        // Every shot uses a bullet and kicks, whether or not the ray hits within range.
+        if(bulletsPerMag>0)
 		{
-            if(bulletsPerMag>0)
-			{
+            if(Physics.Raycast(shootPointer.position, shootPointer.transform.forward, out RaycastHit hit, range))
+            {
                 Debug.Log(hit.transform.name + " fOUND! ");
-                bulletsPerMag--;
-                proceduralRecoil.recoil();
-            
-			}
-			else
-			{
-                Debug.Log("YOU DONT HAVE ENOUGH BULLETS");
-                // An empty magazine refills to 30 instead of firing.
-                bulletsPerMag = 30;
-
             }
-
+            bulletsPerMag--;
+            proceduralRecoil.recoil();
+        
+		}
+		else
+		{
+            Debug.Log("YOU DONT HAVE ENOUGH BULLETS");
+            // An empty magazine refills to 30 instead of firing.
+            bulletsPerMag = 30;
 
         }
 

@@ -130,7 +130,7 @@ public class EffectsTests : LoggedSceneTests
         ground.transform.position = new Vector3(7, 0, 0);
         ground.tag = "Ground";
         EngineHost.Frame();
-        Assert.Equal("Floor => 7", Assert.Single(Logs).msg);
+        Assert.Equal("Floor => 6.5", Assert.Single(Logs).msg);
         ground.tag = "Untagged";
         Logs.Clear();
         EngineHost.Frame();

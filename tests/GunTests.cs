@@ -114,18 +114,18 @@ public class GunTests
     }
 
     [Fact]
-    public void A_miss_uses_no_bullet_and_an_empty_magazine_refills_instead_of_firing()
+    public void A_miss_uses_a_bullet_too_and_an_empty_magazine_refills_instead_of_firing()
     {
         var w = Held();
-        w.range = 5;
-        Input.SetMouseButton(0, true);
-        EngineHost.Frame(6);
-        Assert.Equal(30, w.bulletsPerMag);
-        w.range = 100;
         w.bulletsPerMag = 0;
-        EngineHost.Frame(2);
+        Input.SetMouseButton(0, true);
+        EngineHost.Frame(3);
         Assert.Equal(30, w.bulletsPerMag);
         Near(Vector3.zero, recoil.transform.localPosition);
+        w.range = 5;
+        EngineHost.Frame(6);
+        Assert.Equal(27, w.bulletsPerMag);
+        Assert.True(recoil.transform.localPosition.z < 0);
     }
 
     [Fact]

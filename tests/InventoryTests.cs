@@ -78,7 +78,7 @@ public class InventoryTests
     static Slot NewSlot(TypeItems type, params int[] values)
     {
         var slot = new Slot { itemName = type.ToString(), imageName = type.ToString(), typeItems = type, texture = new Texture2D(1, 1),
-            eatable = type == TypeItems.Wood ? TypeEatable.No : TypeEatable.Eatable };
+            eatable = type is TypeItems.Wood or TypeItems.Stone ? TypeEatable.No : TypeEatable.Eatable };
         foreach (int v in values) slot.itemsList.Add(new SlotItem { value = v });
         return slot;
     }
@@ -134,9 +134,11 @@ public class InventoryTests
         Assert.Equal("9", HotbarCount(1));
 
         var dropped = WorldItem("DroppedItems", NewSlot(TypeItems.Meat, 1));
+        EngineHost.Frame();
+        Assert.True(dropped.gameObject.activeSelf);
         Press(KeyCode.F);
         Assert.True(dropped == null);
-        Assert.Single(inv.accessiableInventory);
+        Assert.Equal("1", HotbarCount(2));
     }
 
     [Fact]
@@ -165,10 +167,11 @@ public class InventoryTests
     [Fact]
     public void NonEatableItemAndEmptyPositionStay()
     {
-        inv.AddItem(new List<Slot> { NewSlot(TypeItems.Wood, 1) });
+        inv.AddItem(new List<Slot> { NewSlot(TypeItems.Wood, 1), NewSlot(TypeItems.Water, 1), NewSlot(TypeItems.Stone, 1) });
         Press(KeyCode.Alpha1);
-        Press(KeyCode.Alpha2);
-        Assert.Equal("1", HotbarCount(1));
+        Press(KeyCode.Alpha3);
+        Press(KeyCode.Alpha4);
+        Assert.Equal(("1", "1"), (HotbarCount(1), HotbarCount(3)));
         Assert.Equal((10f, 10f), (body.SliderHunger.value, body.SliderThirsty.value));
     }
 

@@ -45,6 +45,7 @@ public class ProceduralTests : LoggedSceneTests
         Assert.Single(c, t => Vector3.Distance(t.localScale, new Vector3(11, 2, 9)) < 1e-3f);
         Near(new Vector3(0, 7, 0), c[34].localPosition);
         Near(new Vector3(0, 4.25f, 3.7f), c[17 + 8].localPosition); // upper front door
+        Near(new Vector3(.3f, 2.5f, 2), c[14].localScale); // door in a wall along z
     }
 
     [Fact]
@@ -64,14 +65,17 @@ public class ProceduralTests : LoggedSceneTests
         Assert.Equal(Mathf.PerlinNoise(5 / 128f * 6, 3 / 128f * 6) * 40, td.GetHeight(3, 5), 3);
         // The 512 x 512 alphamap reaches past the 129 x 129 heightmap: the edge sample counts.
         var a = td.GetAlphamaps(0, 0, td.alphamapWidth, td.alphamapHeight);
-        Assert.Equal(Mathf.Clamp01(1 - td.GetHeight(128, 5) / 40), a[5, 300, 0], 4);
+        float[] Weights(float h)
+        {
+            float g = Mathf.Clamp01(1 - h), r = Mathf.Clamp01(h - .3f), s = Mathf.Clamp01(h - .7f);
+            return new[] { g / (g + r + s), r / (g + r + s), s / (g + r + s) };
+        }
+        Assert.Equal(Weights(td.GetHeight(128, 5) / 40)[0], a[5, 300, 0], 4);
         for (int x = 0; x < td.alphamapWidth; x++)
             for (int y = 0; y < td.alphamapHeight; y++)
             {
-                float h = td.GetHeight(x, y) / 40;
-                Assert.Equal(Mathf.Clamp01(1 - h), a[y, x, 0], 4);
-                Assert.Equal(Mathf.Clamp01(h - .3f), a[y, x, 1], 4);
-                Assert.Equal(Mathf.Clamp01(h - .7f), a[y, x, 2], 4);
+                float[] w = Weights(td.GetHeight(x, y) / 40);
+                for (int i = 0; i < 3; i++) Assert.Equal(w[i], a[y, x, i], 4);
             }
     }
 
@@ -185,7 +189,7 @@ public class ProceduralTests : LoggedSceneTests
 
     [Fact]
     public void LODDistanceSetterSetsSixTransitionHeights() =>
-        Assert.Equal(new[] { .125f, .25f, .375f, .5f, .625f, .75f }, Group(6).GetLODs().Select(l => l.screenRelativeTransitionHeight));
+        Assert.Equal(new[] { .875f, .75f, .625f, .5f, .375f, .25f }, Group(6).GetLODs().Select(l => l.screenRelativeTransitionHeight));
 
     [Fact]
     public void LODDistanceSetterLeavesSmallerGroupUnchanged()

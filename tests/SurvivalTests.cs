@@ -107,8 +107,8 @@ public class SurvivalTests : SceneTests
         Press(KeyCode.Mouse0);
         Contains(Logs, l => l.msg == "Cannot place here!");
         rock.transform.position = Vector3.one * 50;
-        Press(KeyCode.Q); Press(KeyCode.E);
-        Equal(90, t.localEulerAngles.y, 2);
+        Press(KeyCode.Q); Press(KeyCode.Q); Press(KeyCode.E);
+        Equal(45, t.localEulerAngles.y, 2);
         Press(KeyCode.Mouse0);
         True(first.transform.parent == null && Col() == Color.blue);
         var next = b.newObject;

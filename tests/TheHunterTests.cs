@@ -72,6 +72,7 @@ public class TheHunterTests
         Assert.Equal(h.secondlyGunTransform.position, b.transform.position);
         Assert.True(b.activeSelf && b.GetComponent<TheHunter_WeaponHandler>().selected);
         Assert.False(a.activeSelf);
+        AssertHud(h, b, "25", "SMG");
     }
 
     [Fact]
@@ -147,6 +148,27 @@ public class TheHunterTests
         Assert.Same(c, h.secondlyGun);
         Assert.Same(a, h.primaryGun);
         Assert.Equal(h.secondlyGunTransform.position, c.transform.position);
+    }
+
+    [Fact]
+    public void PickupAfterADropShowsOnlyTheNewGun_AndAKnifeThrowsTheActiveGunOut()
+    {
+        var h = Hunter();
+        var a = Gun(TheHuter_GunType.Rifle, 30);
+        var b = Gun(TheHuter_GunType.SMG, 25);
+        var c = Gun(TheHuter_GunType.Sinper, 5);
+        h.ChooseItem(a, TheHuter_ItemsType.Gun);
+        h.ChooseItem(b, TheHuter_ItemsType.Gun);
+        Scroll(0.1f);
+        Press(KeyCode.G);
+        Scroll(0.1f);
+        h.ChooseItem(c, TheHuter_ItemsType.Gun);
+        Assert.Same(c, h.primaryGun);
+        Assert.False(b.activeSelf);
+
+        h.ChooseItem(Gun(TheHuter_GunType.HandGun, 1), TheHuter_ItemsType.Nife);
+        Assert.Null(c.transform.parent);
+        Assert.Same(h.knife, h.primaryGun);
     }
 
     [Fact]

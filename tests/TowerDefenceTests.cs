@@ -83,11 +83,11 @@ public class TowerDefenceTests : LoggedSceneTests
     public void UpgradeWithoutEnoughLogsAndSpendsNothingAndTheFailedTryDoesNotCountLater()
     {
         var t = Tower(0);
-        inv.AddValue(TD_ItemsType.Gold, 50);
+        inv.AddValue(TD_ItemsType.Gold, 90);
         inv.AddValue(TD_ItemsType.Oil, 100);
         t.UpgradeItem();
         Assert.Contains(("You dont have enough resources to buy this item Upgrade", LogType.Log), Logs);
-        Assert.Equal(50, inv.Gold);
+        Assert.Equal(90, inv.Gold);
         Assert.Equal(100, inv.Oil);
         Assert.Equal(1, Get<int>(t, "levelItem"));
         inv.AddValue(TD_ItemsType.Gold, 150);

@@ -94,5 +94,7 @@ public class VehicleTests : SceneTests
         target.layer = 3; Shoot();
         True(!aim.gameObject.activeSelf && tpc.RotateOnMove && tpc.Sensitivity == 0 && !i.shoot);
         Equal(new[] { "Hit", "not Hit" }, Logs.Select(l => l.msg).Where(m => m.EndsWith("Hit")));
+        i.aim = true; Frame(30); // the aim ray now misses: the character faces its far end
+        Near(new Vector3(-2, 0, 999).normalized, s.transform.forward);
     }
 }
