@@ -236,6 +236,33 @@ public class PickUpItemsHandler : MonoBehaviour
         }
         else
         {
+            // Looking at nothing lets go of the last object as looking at another one does: its
+            // preview hides and harvesting or mining stops. A missing component throws and is
+            // ignored.
+            try
+            {
+                LookAt.GetComponent<ItemsHandler>().DeActiveCanvas();
+            }
+            catch
+            {
+
+            }
+            try
+            {
+                LookAt.GetComponent<AliveObjectHandler>().DeActiveMining();
+            }
+            catch
+            {
+
+            }
+            try
+            {
+                LookAt.GetComponent<MineObjectHandler>().DeActiveMining();
+            }
+            catch
+            {
+
+            }
             Debug.DrawRay(transform.position, transform.TransformDirection(Vector3.forward * Distance), Color.green);
         }
         

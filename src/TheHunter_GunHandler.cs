@@ -748,8 +748,10 @@ public class TheHunter_GunHandler : MonoBehaviour
                 }
 
                 // Hand takes the emptied slot, so primaryGun stays non-null after a drop. Later
-                // checks must use _fillPrimaryGun to find a real gun.
+                // checks must use _fillPrimaryGun to find a real gun. Hand is now held, so a second
+                // G throws nothing.
                 primaryGun = Hand;
+                currentGun = Hand;
 
             }
             else if (_activeSecondlyGun)
@@ -780,6 +782,7 @@ public class TheHunter_GunHandler : MonoBehaviour
                 // The emptied secondary slot now holds Hand. _fillSecondlyGun is false, so the
                 // next pickup fills this slot once the primary is full.
                 secondlyGun = Hand;
+                currentGun = Hand;
             }
         }
     }

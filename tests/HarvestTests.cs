@@ -93,6 +93,11 @@ public class HarvestTests
         Assert.Equal(0, bar.fillAmount);
         EngineHost.Seconds(1);
         Assert.Equal(0, spot.transform.childCount);
+        eye.transform.forward = Vector3.forward;
+        Press(KeyCode.F);
+        eye.transform.forward = Vector3.up;
+        EngineHost.Seconds(1.5f);
+        Assert.Equal(0, spot.transform.childCount);
 
         eye.transform.forward = Vector3.forward;
         Press(KeyCode.F);

@@ -120,6 +120,11 @@ public class InventoryTests
         eye.transform.rotation = Quaternion.Euler(0, 90, 0);
         EngineHost.Frame();
         Assert.False(canvas.gameObject.activeSelf);
+        eye.transform.rotation = Quaternion.identity;
+        EngineHost.Frame();
+        eye.transform.rotation = Quaternion.Euler(-90, 0, 0);
+        EngineHost.Frame();
+        Assert.False(canvas.gameObject.activeSelf);
 
         eye.transform.rotation = Quaternion.identity;
         Press(KeyCode.F);

@@ -163,6 +163,9 @@ public class SurvivalTests : SceneTests
         Equal(0, bar.fillAmount);
         eye.transform.forward = Vector3.forward; Seconds(1.9f);
         True(a.Object.activeSelf);
+        eye.transform.forward = Vector3.up; Seconds(1); // looking at nothing stops it too
+        True(a.Object.activeSelf);
+        eye.transform.forward = Vector3.forward;
         Seconds(2.5f);
         False(a.Object.activeSelf);
         Equal(1, a.ParentObject.transform.childCount);

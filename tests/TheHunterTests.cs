@@ -115,6 +115,9 @@ public class TheHunterTests
         AssertHud(h, null, "0", "");
         Assert.Same(h.Hand, h.primaryGun);
         Assert.True(h.Hand.activeSelf);
+        var v = rb.velocity;
+        Press(KeyCode.G);
+        Assert.True(rb.velocity.y < v.y); // not thrown again
     }
 
     [Fact]
