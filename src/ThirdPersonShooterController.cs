@@ -32,12 +32,10 @@ public class ThirdPersonShooterController : MonoBehaviour
         GetInCar();
         if (Vehicles == false)
         {
-            Vector3 mouseWorldPosition = Vector3.zero;
-
             Vector2 screenCenterPoint = new Vector2(Screen.width / 2f, Screen.height / 2f);
             Ray ray = Camera.main.ScreenPointToRay(screenCenterPoint);
             // When the ray hits nothing, aiming turns toward the ray's far end.
-            mouseWorldPosition = ray.GetPoint(999f);
+            Vector3 mouseWorldPosition = ray.GetPoint(999f);
             Transform hitObj = null;
             if (Physics.Raycast(ray, out RaycastHit raycastHit, 999f, aimColliderLayerMask))
             {
