@@ -40,6 +40,17 @@ public class TheHunterTests
         return g;
     }
 
+    // A hunter with a rifle (30) in the primary slot and an SMG (25), in hand, in the secondary.
+    static (TheHunter_GunHandler h, GameObject a, GameObject b) Armed()
+    {
+        var h = Hunter();
+        var a = Gun(TheHuter_GunType.Rifle, 30);
+        var b = Gun(TheHuter_GunType.SMG, 25);
+        h.ChooseItem(a, TheHuter_ItemsType.Gun);
+        h.ChooseItem(b, TheHuter_ItemsType.Gun);
+        return (h, a, b);
+    }
+
     static void Scroll(float v) { Input.SetAxis("Mouse ScrollWheel", v); EngineHost.Frame(); Input.SetAxis("Mouse ScrollWheel", 0); }
 
     static void AssertHud(TheHunter_GunHandler h, GameObject g, string mag, string name)
@@ -78,11 +89,7 @@ public class TheHunterTests
     [Fact]
     public void MouseWheel_SwitchesSlots_NotWhileReloding()
     {
-        var h = Hunter();
-        var a = Gun(TheHuter_GunType.Rifle, 30);
-        var b = Gun(TheHuter_GunType.SMG, 25);
-        h.ChooseItem(a, TheHuter_ItemsType.Gun);
-        h.ChooseItem(b, TheHuter_ItemsType.Gun);
+        var (h, a, b) = Armed();
 
         Scroll(0.1f);
         Assert.Same(a, h.currentGun);
@@ -156,12 +163,8 @@ public class TheHunterTests
     [Fact]
     public void PickupAfterADropShowsOnlyTheNewGun_AndAKnifeThrowsTheActiveGunOut()
     {
-        var h = Hunter();
-        var a = Gun(TheHuter_GunType.Rifle, 30);
-        var b = Gun(TheHuter_GunType.SMG, 25);
+        var (h, a, b) = Armed();
         var c = Gun(TheHuter_GunType.Sinper, 5);
-        h.ChooseItem(a, TheHuter_ItemsType.Gun);
-        h.ChooseItem(b, TheHuter_ItemsType.Gun);
         Scroll(0.1f);
         Press(KeyCode.G);
         Scroll(0.1f);
@@ -177,11 +180,7 @@ public class TheHunterTests
     [Fact]
     public void AimTarget_MadeOnce_FollowsTheGunAfterASwitch()
     {
-        var h = Hunter();
-        var a = Gun(TheHuter_GunType.Rifle, 30);
-        var b = Gun(TheHuter_GunType.SMG, 25);
-        h.ChooseItem(a, TheHuter_ItemsType.Gun);
-        h.ChooseItem(b, TheHuter_ItemsType.Gun);
+        var (h, a, b) = Armed();
         var w = a.GetComponent<TheHunter_WeaponHandler>();
         var target = w.target;
         Assert.Equal(a.transform.position + a.transform.forward * w.range, target.position);
