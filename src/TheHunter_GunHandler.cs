@@ -607,12 +607,7 @@ public class TheHunter_GunHandler : MonoBehaviour
                 {
                     secondlyGun.SetActive(false);
                 }
-                Vector3 newGunPosition = newGun.transform.position;
-                Quaternion newGunRotaition = newGun.transform.rotation;
                 newGun.transform.SetParent(parent);
-                // This zero assignment is overwritten by the next line. The world position ends up
-                // equal to the slot anchor.
-                newGun.transform.position = new Vector3(0, 0, 0);
                 newGun.transform.position = primaryGunTransform.transform.position;
                 newGun.transform.rotation = primaryGunTransform.transform.rotation;
 
@@ -638,10 +633,7 @@ public class TheHunter_GunHandler : MonoBehaviour
                 // primaryGun is dereferenced without a check, so a secondary pickup needs the
                 // primary slot to hold an object, at least the Hand placeholder.
                 primaryGun.SetActive(false);
-                Vector3 newGunPosition = newGun.transform.position;
-                Quaternion newGunRotaition = newGun.transform.rotation;
                 newGun.transform.SetParent(parent);
-                newGun.transform.position = new Vector3(0, 0, 0);
                 newGun.transform.position = secondlyGunTransform.transform.position;
                 newGun.transform.rotation = secondlyGunTransform.transform.rotation;
                 secondlyGun = newGun;
@@ -662,10 +654,7 @@ public class TheHunter_GunHandler : MonoBehaviour
             if (_activePrimaryGun == true)
             {
                 Hand.SetActive(false);
-                Vector3 newGunPosition = newGun.transform.position;
-                Quaternion newGunRotaition = newGun.transform.rotation;
                 newGun.transform.SetParent(parent);
-                newGun.transform.position = new Vector3(0, 0, 0);
                 newGun.transform.position = primaryGunTransform.transform.position;
                 newGun.transform.rotation = primaryGunTransform.transform.rotation;
 
@@ -688,10 +677,7 @@ public class TheHunter_GunHandler : MonoBehaviour
             {
                 Hand.SetActive(false);
                 primaryGun.SetActive(false);
-                Vector3 newGunPosition = newGun.transform.position;
-                Quaternion newGunRotaition = newGun.transform.rotation;
                 newGun.transform.SetParent(parent);
-                newGun.transform.position = new Vector3(0, 0, 0);
                 newGun.transform.position = secondlyGunTransform.transform.position;
                 newGun.transform.rotation = secondlyGunTransform.transform.rotation;
                 secondlyGun = newGun;
