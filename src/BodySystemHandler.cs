@@ -20,12 +20,9 @@ public class BodySystemHandler : MonoBehaviour
         Timer = DefaultTime;
         // Random.Range with ints excludes the upper bound, so starting values are 35 to 69, 45 to
         // 69 and 50 to 69.
-        int NewNumber =  Random.Range(35, 70);
-        int NewNumber1 = Random.Range(45, 70);
-        int NewNumber2 = Random.Range(50, 70);
-        SliderHunger.value = NewNumber;
-        SliderThirsty.value = NewNumber1;
-        SliderBodyTemperature.value = NewNumber2;
+        SliderHunger.value = Random.Range(35, 70);
+        SliderThirsty.value = Random.Range(45, 70);
+        SliderBodyTemperature.value = Random.Range(50, 70);
     }
     private void Damage(float value)
     {
