@@ -98,7 +98,7 @@ public class Test_BuildingItem : MonoBehaviour
                     // Detaching from the parent leaves the placed object in the world when the
                     // builder moves.
                     newObject.transform.SetParent(null);
-                    newObject.transform.GetChild(0).GetComponent<Renderer>().material.SetColor("_BaseColor",new Color(colorOfiteml.r, colorOfiteml.g, colorOfiteml.b, colorOfiteml.a));
+                    newObject.transform.GetChild(0).GetComponent<Renderer>().material.SetColor("_BaseColor", colorOfiteml);
                     _activeFlag = false;
                     isUsed = false;
                     try
