@@ -7,7 +7,8 @@ using UnityEngine.UI;
 /// </summary>
 public class PlayerHealthHandler : MonoBehaviour
 {
-    public float Health = 100;    public float Shield = 100;
+    public float Health = 100;
+    public float Shield = 100;
     public Slider HealthSlider;
     public Slider ShildSlider;
     public PanelHandler PanelHandlerField;

@@ -7,7 +7,8 @@ using static Cinemachine.CinemachineFreeLook;
 public class Test_CarHandler : MonoBehaviour
 {
     public float MoveSpeed = 50;
-    public float MaxSpeed = 15;    public float Drag = 0.98f;
+    public float MaxSpeed = 15;
+    public float Drag = 0.98f;
     public float SteerAngle = 20;
     public float Traction = 1;
     Vector3 MoveForce;
